@@ -160,8 +160,8 @@ public static class Scenes
         var tap = Obj("TutorTap", canvas);
         tutorial.tapTutorText = Add<Text>("TutorText", tap);
         tutorial.closeTutorBtn = Add<Text>("CloseTutorBtn", tap);
-        tutorial.SecondStageImage = Picture("SecondStageArrow", tap, "arrow");
-        tutorial.ThirdStageImage = Picture("ThirdStageArrow", tap, "arrow");
+        tutorial.SecondStageImage = Picture("SecondStageArrow", tap);
+        tutorial.ThirdStageImage = Picture("ThirdStageArrow", tap);
         SpriteHolder("Tap", "tap", tap);
         SpriteHolder("Longtap", "long_tap", tap);
         foreach (var name in new[] { "TapAnim", "TapAnimLine", "TapAnimNumber" }) Add<CanvasRenderer>(name, tap);
