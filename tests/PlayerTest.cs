@@ -42,7 +42,7 @@ public abstract class PlayerTest : IDisposable
     {
         Launch();
         DataHolder.holder.passTutorial();
-        Run("press MenuSystem.PlayAgain", "wait 0.5");
+        Run("press MenuSystem.PlayAgain");
         Until(() => Falling() != null);
         return Find<Game>();
     }
@@ -54,6 +54,9 @@ public abstract class PlayerTest : IDisposable
         foreach (var command in commands) Program.Run(command);
         return output.ToString().Substring(start);
     }
+
+    /// <summary>All that the test has printed so far.</summary>
+    protected string Printed => output.ToString();
 
     protected void Until(Func<bool> condition)
     {
@@ -73,6 +76,17 @@ public abstract class PlayerTest : IDisposable
             Run(block.transform.position.x < column ? "key RightArrow" : "key LeftArrow");
         Run("click");
         Until(() => !block.enabled);
+        return block;
+    }
+
+    protected static bool Is(Block block, int type, int colorType) => block != null && block.type == type && block.colorType == colorType;
+
+    /// <summary>A landed block at a grid cell, made as the game's own test boards make them.</summary>
+    protected static Block Put(Game game, int x, int row, int type, int colorType)
+    {
+        var block = game.makeNewTestBlock(x, row - 2);
+        block.type = type;
+        block.colorType = colorType;
         return block;
     }
 
