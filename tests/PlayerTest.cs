@@ -25,6 +25,7 @@ public abstract class PlayerTest : IDisposable
         Application.persistentDataPath = folder;
         UnityEngine.Random.InitState(7);
         Social.Progress.Clear();
+        Social.Scores.Clear();
         Scenes.Register();
         Engine.RegisterScene("Nothing", () => { });
         Engine.Launch("Nothing");
