@@ -29,6 +29,7 @@ public abstract class PlayerTest : IDisposable
         Scenes.Register();
         Engine.RegisterScene("Nothing", () => { });
         Engine.Launch("Nothing");
+        Engine.Errors.Clear();
     }
 
     /// <summary>A launch of the app: the menu, once it has faded in.</summary>

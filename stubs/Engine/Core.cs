@@ -233,7 +233,6 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             doomed.Clear();
-            Errors.Clear();
             LoadScene(scene);
         }
 
