@@ -18,6 +18,12 @@ public abstract class PlayerTest : IDisposable
     readonly TextWriter console = Console.Out;
     readonly StringWriter output = new StringWriter();
 
+    static PlayerTest()
+    {
+        Scenes.Register();
+        Engine.RegisterScene("Nothing", () => { });
+    }
+
     protected PlayerTest()
     {
         Console.SetOut(output);
@@ -26,8 +32,6 @@ public abstract class PlayerTest : IDisposable
         UnityEngine.Random.InitState(7);
         Social.Progress.Clear();
         Social.Scores.Clear();
-        Scenes.Register();
-        Engine.RegisterScene("Nothing", () => { });
         Engine.Launch("Nothing");
         Engine.Errors.Clear();
     }
