@@ -40,6 +40,14 @@ public class MenuTests : PlayerTest
     }
 
     [Fact]
+    public void APressBeforeTheMenuHasFadedInIsIgnored()
+    {
+        Engine.Launch("GameOver");
+        Run("press MenuSystem.PlayAgain", "wait 0.5");
+        Assert.Equal("GameOver", Engine.SceneName);
+    }
+
+    [Fact]
     public void SettingsSwitchSavedAndMuteTheMusic()
     {
         Launch();

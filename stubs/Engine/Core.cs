@@ -233,6 +233,7 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             doomed.Clear();
+            begun = false;
             LoadScene(scene);
         }
 
@@ -260,8 +261,13 @@ namespace UnityEngine
             }
         }
 
-        public static void Frame()
+        static bool begun;
+
+        /// <summary>Begins the next frame: the clock moves on and Start is sent, before any input or drawing.</summary>
+        public static void Begin()
         {
+            if (begun) return;
+            begun = true;
             frames++;
             framesSinceLevelLoad++;
             Time.deltaTime = 1 / 60f;
@@ -273,6 +279,12 @@ namespace UnityEngine
                 b.started = true;
                 Send(b, "Start");
             }
+        }
+
+        public static void Frame()
+        {
+            Begin();
+            begun = false;
             foreach (var b in Behaviours()) if (Runs(b) && b.started) Send(b, "Update");
             foreach (var i in invokes.Where(i => i.at <= Time.time).ToList())
             {

@@ -53,6 +53,7 @@ public static class Program
                 Touch(TouchPhase.Ended);
                 break;
             case "press":
+                Engine.Begin();
                 var name = words[1].Split('.');
                 var target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().Name == name[0]);
                 if (target == null) Console.WriteLine($"no {name[0]} in this scene");
@@ -60,11 +61,15 @@ public static class Program
                 Engine.Frame();
                 break;
             case "background":
+                Engine.Begin();
                 Engine.Broadcast("OnApplicationPause", true);
                 Engine.Broadcast("OnApplicationPause", false);
                 Engine.Frame();
                 break;
-            case "show": Show(); break;
+            case "show":
+                Engine.Begin();
+                Show();
+                break;
             default: Console.WriteLine("unknown command: " + command); break;
         }
     }
