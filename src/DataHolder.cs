@@ -194,11 +194,22 @@ public class DataHolder : MonoBehaviour
         {
             BinaryFormatter bf = new BinaryFormatter();
             // The binder allows only PlayerData; any other type name in the file makes Deserialize
-            // throw.
+            // throw, and a file that can't be read keeps the defaults until the next Save.
             bf.Binder = new PlayerDataBinder();
             FileStream file = File.Open(Application.persistentDataPath + "/data.dat", FileMode.Open);
-            PlayerData data = (PlayerData)bf.Deserialize(file);
-            file.Close();
+            PlayerData data;
+            try
+            {
+                data = (PlayerData)bf.Deserialize(file);
+            }
+            catch (Exception e) when (e is SerializationException || e is InvalidCastException)
+            {
+                return;
+            }
+            finally
+            {
+                file.Close();
+            }
 
             IsTutorialPassed = data.IsTutorialPassed;
 

@@ -186,7 +186,7 @@ public class MenuSystem : MonoBehaviour {
 		// background instead of quitting. The flag is cleared first so one tap sends a single
 		// call.
 		if (Application.platform == RuntimePlatform.Android) {
-			if (Input.GetKey (KeyCode.Escape) || tapExit) {
+			if (Input.GetKeyDown (KeyCode.Escape) || tapExit) {
 				tapExit = false;
 
 				AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
@@ -233,8 +233,8 @@ public class MenuSystem : MonoBehaviour {
 
 		// Switching between the main, tutorial and settings screens resets alpha to zero and sets
 		// one of these flags. This block then fades back in over about a third of a second and
-		// clears every flag when alpha reaches 1.
-		if (tapCloseTutor || tapTutor ||  tapSettings || tapCloseSettings) {
+		// clears every flag when alpha reaches 1. A tap on Play stops it, so the fade-out can end.
+		if ((tapCloseTutor || tapTutor ||  tapSettings || tapCloseSettings) && !tapPlayAgain) {
 			menuCanvas.alpha += Time.deltaTime * 3;		
 			if (menuCanvas.alpha >= 1) {
 				menuCanvas.alpha = 1;

@@ -460,6 +460,7 @@ public class Pause : MonoBehaviour {
 	{
 
 
+		fadeInPause = false;
 		fadeInResume = true;
 		pauseBtnObj.enabled = true;
 		game.starLabel.enabled = true;
@@ -565,6 +566,7 @@ public class Pause : MonoBehaviour {
 	/// </summary>
 	public void pushPause()
 	{
+		fadeInResume = false;
 		fadeInPause = true;
 		layout = 0;
 		mainLayout.SetActive(true);
@@ -670,7 +672,7 @@ public class Pause : MonoBehaviour {
 	public void PushCloseInfo()
 	{
 		layout = 0;
-		SettingsCanvas.alpha = 1;
+		InfoCanvas.alpha = 1;
 		tapInfoClose = true;
 	}
 

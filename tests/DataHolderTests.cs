@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
-using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
@@ -32,15 +30,19 @@ public class DataHolderTests : PlayerTest
     }
 
     [Fact]
-    public void ASaveHoldingAnotherTypeIsRefused()
+    public void ASaveHoldingAnotherTypeIsRefusedAndWrittenOver()
     {
         using (var file = File.Create(Path.Combine(folder, "data.dat")))
             new BinaryFormatter().Serialize(file, new PlayerData());
 
         var holder = new GameObject("DataHolder").AddComponent<DataHolder>();
-
-        Assert.IsType<SerializationException>(Engine.Errors.Single());
+        Run("wait 0.1");
+        Assert.Same(holder, DataHolder.holder);
         Assert.Equal(0, holder.MaxScore);
-        Engine.Errors.Clear();
+        Assert.True(holder.IsSoundTurn);
+        holder.TurnSound();
+        Object.Destroy(holder.gameObject);
+
+        Assert.False(new GameObject("DataHolder").AddComponent<DataHolder>().IsSoundTurn);
     }
 }

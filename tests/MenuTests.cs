@@ -37,6 +37,11 @@ public class MenuTests : PlayerTest
 
         Assert.Contains("Analytics: RestartGameCount count=0", Run("wait 0.4"));
         Assert.Equal("Level", Engine.SceneName);
+
+        // Play while the main screen is still fading back in from settings.
+        Launch();
+        Run("press MenuSystem.TapSettings", "wait 0.4", "press MenuSystem.TapCloseSettings", "wait 0.1", "press MenuSystem.PlayAgain", "wait 0.4");
+        Assert.Equal("Level", Engine.SceneName);
     }
 
     [Fact]

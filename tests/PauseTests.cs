@@ -23,6 +23,12 @@ public class PauseTests : PlayerTest
             Assert.False(pause.menu.enabled, way);
             Assert.True(block.transform.position.y < y);
         }
+
+        // A resume before the menu has faded in, and a pause before it has faded out, both end.
+        Run("key P", "wait 0.1", "press Pause.pushResume", "wait 0.3");
+        Assert.False(Pause.pause);
+        Run("key P", "wait 0.3", "press Pause.pushResume", "wait 0.1", "tap 990 1830", "wait 0.3");
+        Assert.Equal(1, pause.menuCanvas.alpha);
     }
 
     [Fact]
@@ -44,6 +50,9 @@ public class PauseTests : PlayerTest
         Assert.Contains("DesignedByInfoLabel: Developed by the Blocks team", screen);
         Assert.DoesNotContain("SoundsLabel", screen);
         Assert.Contains("SoundsLabel: Sounds", Run("press Pause.PushCloseInfo", "wait 0.4", "show"));
+        screen = Run("press Pause.PushInfo", "press Pause.PushCloseInfo", "wait 0.4", "show");
+        Assert.Contains("SoundsLabel: Sounds", screen);
+        Assert.DoesNotContain("DesignedByInfoLabel", screen);
         screen = Run("press Pause.pushCloseSettings", "wait 0.4", "show");
         Assert.Contains("SettingsLabel: Settings", screen);
         Assert.DoesNotContain("SoundsLabel", screen);

@@ -430,7 +430,6 @@ namespace UnityEngine
         public static int touchCount => touches.Length;
         public static Touch GetTouch(int index) => touches[index];
         public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
-        public static bool GetKey(KeyCode key) => keys.Contains(key);
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
 
         public static void PressKey(KeyCode key) => keys.Add(key);
