@@ -4,7 +4,6 @@ using Xunit;
 
 public class GameplayTests : PlayerTest
 {
-
     [Fact]
     public void ABlockSpawnsAtTheTopAndTheNextIsPreviewed()
     {

@@ -66,11 +66,8 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public Dictionary<string, List<StateMachineBehaviour>> stateBehaviours = new Dictionary<string, List<StateMachineBehaviour>>();
-        public string state = "";
-
-        internal override void Cloned() => bools = new Dictionary<string, bool>(bools);
+        string state = "";
 
         /// <summary>Leaves the current state, calling OnStateExit of its behaviours, and enters the named one.</summary>
         public void Play(string stateName)
@@ -81,8 +78,8 @@ namespace UnityEngine
                 foreach (var b in list) b.OnStateExit(this, new AnimatorStateInfo(), 0);
         }
 
-        public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out var value) && value;
+        // No transitions are run here, so nothing reads the parameters.
+        public void SetBool(string name, bool value) { }
     }
 
     public class Camera : Behaviour

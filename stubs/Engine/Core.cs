@@ -119,7 +119,6 @@ namespace UnityEngine
             set => localPosition = parentTransform == null ? value : value - parentTransform.position;
         }
 
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }
