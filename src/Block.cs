@@ -323,7 +323,7 @@ public class Block : MonoBehaviour
             {
                 // On landing, snaps the block onto the block below or onto the floor height of 1.5
                 // when nothing is under it.
-                Block blockToStandOn = game.GetTransformAtGridPosition(game.Round(transform.position));
+                Block blockToStandOn = game.GetBlockAtGridPosition(game.Round(transform.position));
                 // The extra 0.00001 keeps the rounded grid cell above the supporting block rather
                 // than inside it.
                 transform.position = (blockToStandOn == null ? new Vector3(transform.position.x, 1.50001f, 0f): new Vector3(transform.position.x, blockToStandOn.transform.position.y + 1.00001f, 0f));
@@ -373,7 +373,7 @@ public class Block : MonoBehaviour
                 return false;
             }
             // Cells held by this same block do not count as blocked.
-            if (game.GetTransformAtGridPosition(v) != null && game.GetTransformAtGridPosition(v).transform != transform)
+            if (game.GetBlockAtGridPosition(v) != null && game.GetBlockAtGridPosition(v).transform != transform)
             {
                 return false;
             }
@@ -389,7 +389,7 @@ public class Block : MonoBehaviour
         {
             return false;
         }
-        if (game.GetTransformAtGridPosition(v) != null && game.GetTransformAtGridPosition(v).transform != transform)
+        if (game.GetBlockAtGridPosition(v) != null && game.GetBlockAtGridPosition(v).transform != transform)
         {
             return false;
         }

@@ -261,7 +261,7 @@ public class Game : MonoBehaviour
 		}
 	}
 
-	public Block GetTransformAtGridPosition(Vector2 pos)
+	public Block GetBlockAtGridPosition(Vector2 pos)
 	{
 		if (pos.y > gridHeight - 1)
 		{
