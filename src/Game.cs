@@ -429,12 +429,11 @@ public class Game : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The local score shadows the field. A row whose types all match doubles its sum, e.g. five
-	/// type-2 blocks give 10 * 2 = 20.
+	/// A row whose types all match doubles its sum, e.g. five type-2 blocks give 10 * 2 = 20.
 	/// </summary>
 	public void DeleteBlockAt(int y)
 	{
-		int score = 0;
+		int rowScore = 0;
 		int firstType = grid [0, y].type;
 		bool isEqual = true;
 		for (int x = 0; x < gridWidth; x++)
@@ -442,7 +441,7 @@ public class Game : MonoBehaviour
 			if(grid[x,y].type != firstType){
 				isEqual = false;
 			}
-			score += grid[x,y].type;
+			rowScore += grid[x,y].type;
 			grid[x, y].isSpreadable = false;
 			grid [x, y].DestroyWithAnimation (); 
 			grid[x, y] = null;
@@ -450,10 +449,10 @@ public class Game : MonoBehaviour
 		if (isEqual == true) {
 			Social.ReportProgress("CgkIpImas4MQEAIQDA", 100, (bool success) => {
 			});
-			score *= 2;
+			rowScore *= 2;
 		}
 		if(!Tutorial.enabled){
-			this.score += score;
+			score += rowScore;
 			UpdateScoreLabel();
 		}
 	}
