@@ -340,28 +340,28 @@ public class Game : MonoBehaviour
 		if(Tutorial.enabled == true && TutorLevel == 1){
 			Tutorial.StartThirdTutorial();
 		}
-		float rnd = 0;
+		float column = 0;
 		if(Tutorial.enabled){
 			// Tutorial spawns are scripted: the first drops in column 2, and the second drops over
 			// the first column that has a block in row 2.
 			if(countOfSpreads == 0){
-				rnd = 2;
+				column = 2;
 			}else if(countOfSpreads == 1){
 				for(int i=0;i<gridWidth;i++){
 					if(grid[i,2] != null){
-						rnd = i;
+						column = i;
 						break;
 					}
 				}
 			}else{
-				rnd = generateRandomPosition();
+				column = generateRandomPosition();
 			}
 		}else{
-			rnd = generateRandomPosition();
+			column = generateRandomPosition();
 		}
 		// Spawns at height 10, the last visible row. countOfSpreads counts spawns and drives the
 		// tutorial steps above.
-		Block result = (Block)Instantiate(Resources.Load(GetBlockResource(), typeof(Block)), new Vector2(rnd, 10), Quaternion.identity);
+		Instantiate(Resources.Load(GetBlockResource(), typeof(Block)), new Vector2(column, 10), Quaternion.identity);
 		countOfSpreads++;
 	}
 
