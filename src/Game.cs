@@ -526,8 +526,7 @@ public class Game : MonoBehaviour
 
     public string GetBlockResource()
     {      
-		string resourceName = "Prefabs/Block";
-		return resourceName;
+		return "Prefabs/Block";
     }
 
 	public bool IfExistsSpredableBlock(Block block)
@@ -562,13 +561,13 @@ public class Game : MonoBehaviour
 	void Update ()	{
 		if(Application.platform == RuntimePlatform.Android){
 			if(Input.GetKeyDown(KeyCode.Escape)){
-				Pause otherPart = GameObject.FindObjectOfType<Pause>();
-				if(otherPart.menu.enabled){
+				Pause pauseMenu = GameObject.FindObjectOfType<Pause>();
+				if(pauseMenu.menu.enabled){
 					if(Tutorial.stage == 0 || Tutorial.stage == 3){}
 						else
-							otherPart.pushResume();
+							pauseMenu.pushResume();
 				}else{
-					otherPart.pushPause();
+					pauseMenu.pushPause();
 				}
 			}
 		}
@@ -640,8 +639,8 @@ public class Game : MonoBehaviour
 
 	void OnApplicationPause(bool pauseStatus){
 		if(!Tutorial.enabled &&  !isGamedOvered){
-			var otherPart = GameObject.FindObjectOfType<Pause>();
-			otherPart.pushPause();
+			var pauseMenu = GameObject.FindObjectOfType<Pause>();
+			pauseMenu.pushPause();
 		}			
 	}
 
