@@ -8,12 +8,12 @@ using System.Collections;
 /// </summary>
 public class Block : MonoBehaviour
 {
-    void playSpashSound()
+    void playSplashSound()
     {
         AudioSource.PlayOneShot(SplashSound);
     }
 
-    public static int testint = 0;
+    public static int countOfStarted = 0;
     float fall = 0f;
     public float fallSpeed = 0.000001f;
     public int fallCoificent = 10000;
@@ -73,7 +73,7 @@ public class Block : MonoBehaviour
 
     void Start ()
     {
-        ++testint;
+        ++countOfStarted;
 
         nextBlock = FindObjectOfType<NextBlock>();
 
@@ -350,9 +350,9 @@ public class Block : MonoBehaviour
                     game.DeleteRow(this);
                 }
 
-                // testint counts every Block started, so a full collection runs on every tenth
-                // spawned block that lands.
-                if (testint % 10 == 0)
+                // countOfStarted counts every Block started, so a full collection runs on every
+                // tenth spawned block that lands.
+                if (countOfStarted % 10 == 0)
                 {
                     System.GC.Collect();
                 }
@@ -411,7 +411,7 @@ public class Block : MonoBehaviour
     public void SplashWithBottom()
     {
 
-        playSpashSound();
+        playSplashSound();
 
         isSpreadable = false;
 

@@ -115,9 +115,9 @@ public class Game : MonoBehaviour
 	}
 
 	void OnDestroy(){
-		// Block.testint is static and survives a scene reload, so it is reset here to stop the
+		// Block.countOfStarted is static and survives a scene reload, so it is reset here to stop the
 		// next game starting with a stale value.
-		Block.testint = 0;
+		Block.countOfStarted = 0;
 
 	}
 
@@ -622,7 +622,7 @@ public class Game : MonoBehaviour
 		if(IfExistsSpredableBlock()){
 
 		} else {
-			if(Block.testint != 0){
+			if(Block.countOfStarted != 0){
 				if (isLastRowFull ()) {
 					if(!isGamedOvered){
 						isGamedOvered = true;
