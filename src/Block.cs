@@ -53,11 +53,11 @@ public class Block : MonoBehaviour
     public Color GenerateRandomColor()
     {
         // Picks 1 or 2 only, since the int upper bound is exclusive.
-        int type = Random.Range(1, 3);
+        int colorIndex = Random.Range(1, 3);
 
         Color brush = Color.white;
 
-        switch (type)
+        switch (colorIndex)
         {
             case 1:
                 colorType = 1;

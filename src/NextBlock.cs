@@ -28,10 +28,10 @@ public class NextBlock : MonoBehaviour
 	public Color GenerateRandomColor()
 	{
 		// The integer overload excludes the upper bound, so this yields only 1 or 2.
-		int range = UnityEngine.Random.Range(1, 3);
+		int colorIndex = UnityEngine.Random.Range(1, 3);
 
 		Color c = Color.white;
-		switch (range)
+		switch (colorIndex)
 		{
 		case 1:
 			colorType = 1;
