@@ -12,15 +12,15 @@ public class MeshSmoother : MonoBehaviour
 		if (DoSmooth)
 		{
 			// Caches a new pointer to the MeshFilter component
-			MeshFilter MeshFilter = gameObject.GetComponent<MeshFilter>();
+			MeshFilter meshFilter = gameObject.GetComponent<MeshFilter>();
 
 			for (int i = 0; i < Iterations; i++)
 			{
-				Smooth(MeshFilter.mesh, Strength);
+				Smooth(meshFilter.mesh, Strength);
 			}
 
-			MeshFilter.mesh.RecalculateBounds();
-			MeshFilter.mesh.RecalculateNormals();
+			meshFilter.mesh.RecalculateBounds();
+			meshFilter.mesh.RecalculateNormals();
 		}
 	}
 
@@ -31,28 +31,28 @@ public class MeshSmoother : MonoBehaviour
 	public static void Smooth(Mesh mesh, float strength)
 	{
 		Vector3[] verts = mesh.vertices;
-		Vector3[] smoothedNormals = new Vector3[verts.Length];
+		Vector3[] smoothedVerts = new Vector3[verts.Length];
 		int[] tris = mesh.triangles;
 		for (int i = 0; i < verts.Length; i++)
 		{
 			Vector3 temp = new Vector3();
-			int numFaces = 0;
+			int numNeighbours = 0;
 			for (int j = 0; j < tris.Length; j += 3)
 			{
 				if (tris[j] == i || verts[tris[j]].Equals(verts[i]))
 				{
 					temp += verts[tris[j + 1]] + verts[tris[j + 2]];
-					numFaces += 2;
+					numNeighbours += 2;
 				}
 				else if (tris[j + 1] == i || verts[tris[j + 1]].Equals(verts[i]))
 				{
 					temp += verts[tris[j]] + verts[tris[j + 2]];
-					numFaces += 2;
+					numNeighbours += 2;
 				}
 				else if (tris[j + 2] == i || verts[tris[j + 2]].Equals(verts[i]))
 				{
 					temp += verts[tris[j]] + verts[tris[j + 1]];
-					numFaces += 2;
+					numNeighbours += 2;
 				}
 				else
 				{
@@ -63,9 +63,9 @@ public class MeshSmoother : MonoBehaviour
 
 			// With neighbours at x=0 and x=2, a vertex at x=3 and strength 0.5: temp=-4, average
 			// -2, result 2.
-			smoothedNormals[i] = verts[i] + (temp / (float)numFaces) * strength;
+			smoothedVerts[i] = verts[i] + (temp / numNeighbours) * strength;
 		}
-		mesh.vertices = smoothedNormals;
+		mesh.vertices = smoothedVerts;
 	}
 
 }
