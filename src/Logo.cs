@@ -6,15 +6,15 @@ using UnityEngine;
 /// </summary>
 public class Logo : MonoBehaviour {
 	Renderer first;
-	Renderer sec;
-	Renderer th;
-	Renderer fo;
+	Renderer second;
+	Renderer third;
+	Renderer fourth;
 	// Use this for initialization
 	void Start () {
 		first = gameObject.transform.GetChild(0).GetComponent<Renderer>() ;
-		sec = gameObject.transform.GetChild(1).GetComponent<Renderer>() ;
-		th = gameObject.transform.GetChild(2).GetComponent<Renderer>() ;
-		fo = gameObject.transform.GetChild(3).GetComponent<Renderer>();
+		second = gameObject.transform.GetChild(1).GetComponent<Renderer>() ;
+		third = gameObject.transform.GetChild(2).GetComponent<Renderer>() ;
+		fourth = gameObject.transform.GetChild(3).GetComponent<Renderer>();
 	}
 	
 	// Update is called once per frame
