@@ -55,7 +55,7 @@ public class Game : MonoBehaviour
 	/// <summary>
 	/// Plays the row-clear sound as a one-shot, so overlapping clears do not cut each other off.
 	/// </summary>
-	void playRawSoundSound(){
+	void playDestroyRawSound(){
 		AudioSource.PlayOneShot (DestroyRawSound);
 	}
 	void Start ()
@@ -511,7 +511,7 @@ public class Game : MonoBehaviour
 		{
 			if (IsFullRawAt(y))
 			{
-				playRawSoundSound();
+				playDestroyRawSound();
 				DeleteBlockAt(y);
 				MoveAllRowsDown(y + 1);
 				// Re-checks the same row index, because the rows above may settle into it.
