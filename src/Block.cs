@@ -145,7 +145,7 @@ public class Block : MonoBehaviour
                 nextBlock.generateTypeAndColor();
             }
         }
-        game.CheckIfWilSmash(this);
+        game.CheckIfWillSplash(this);
 	}
 
     public void Init()
@@ -200,7 +200,7 @@ public class Block : MonoBehaviour
             if (CheckIsValidPosition())
             {
                 game.UpdateGrid(this);
-                game.CheckIfWilSmash(this);
+                game.CheckIfWillSplash(this);
             }
             else
             {
@@ -214,7 +214,7 @@ public class Block : MonoBehaviour
             if (CheckIsValidPosition())
             {
                 game.UpdateGrid(this);
-                game.CheckIfWilSmash(this);
+                game.CheckIfWillSplash(this);
             }
             else
             {
@@ -241,14 +241,14 @@ public class Block : MonoBehaviour
                 {
                     if (tutorial.stage != 0)
                     {
-                        game.CheckIfWilSmash(this);
+                        game.CheckIfWillSplash(this);
 
                         deltaMove = fastSpeed;
                     }
                 }
                 else
                 {
-                    game.CheckIfWilSmash(this);
+                    game.CheckIfWillSplash(this);
 
                     deltaMove = fastSpeed;
                 }
@@ -307,7 +307,7 @@ public class Block : MonoBehaviour
                                 if (touches[0].position.y / rowHeight < 9.2 && !isSplashing)
                                 {
                                     transform.position = new Vector3(column, transform.position.y, transform.position.z);
-                                    game.CheckIfWilSmash(this);
+                                    game.CheckIfWillSplash(this);
                                 }
                             }
                         }
@@ -462,7 +462,7 @@ public class Block : MonoBehaviour
                 isSpreadable = false;
                 WillSplash = false;
                 // The raised number may now match a neighbour, so the merge check runs again.
-                game.CheckIfWilSmash(this);
+                game.CheckIfWillSplash(this);
 
             if (tutorial.enabled && tutorial.stage == 1)
             {

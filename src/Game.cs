@@ -461,7 +461,7 @@ public class Game : MonoBehaviour
 	/// Looks down the column for the first occupied cell. WillSplash is true only when that cell's
 	/// type matches; it is false when there is no block or the types differ.
 	/// </summary>
-	public void CheckIfWilSmash(Block block){
+	public void CheckIfWillSplash(Block block){
 		Vector2 v = Round (block.transform.position);
 		int x = (int)v.x;
 		int y = (int)v.y;
@@ -529,7 +529,7 @@ public class Game : MonoBehaviour
 		return "Prefabs/Block";
     }
 
-	public bool IfExistsSpredableBlock(Block block)
+	public bool IfExistsSpreadableBlock(Block block)
 	{
 		Block[] allBlocks = FindObjectsOfType<Block>();
 		bool result = false;
@@ -545,8 +545,8 @@ public class Game : MonoBehaviour
 		}
 		return result;
 	}
-	public bool IfExistsSpredableBlock(){
-		return IfExistsSpredableBlock(null);
+	public bool IfExistsSpreadableBlock(){
+		return IfExistsSpreadableBlock(null);
 	}
 
 	public bool isLastRowFull(){
@@ -619,7 +619,7 @@ public class Game : MonoBehaviour
 
 		CheckCollisions();
 		// A new block spawns, or the game ends, only once nothing is moving or merging.
-		if(IfExistsSpredableBlock()){
+		if(IfExistsSpreadableBlock()){
 
 		} else {
 			if(Block.countOfStarted != 0){

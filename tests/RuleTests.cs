@@ -53,15 +53,15 @@ public class RuleTests : PlayerTest
         var block = Falling();
         int x = (int)block.transform.position.x;
 
-        game.CheckIfWilSmash(block);
+        game.CheckIfWillSplash(block);
         Assert.False(block.WillSplash);
 
         var below = Put(game, x, 2, block.type, 2);
-        game.CheckIfWilSmash(block);
+        game.CheckIfWillSplash(block);
         Assert.True(block.WillSplash);
 
         below.type = block.type + 1;
-        game.CheckIfWilSmash(block);
+        game.CheckIfWillSplash(block);
         Assert.False(block.WillSplash);
     }
 
